@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using ActiproSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implementation;
 using ActiproSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt;
 using ActiproSoftware.Windows.Controls.SyntaxEditor;
-using ActiproSoftware.Windows.Controls.SyntaxEditor.Outlining.Implementation;
 using ActiproSoftware.Text.Languages.JavaScript;
 using ActiproSoftware.Text.Languages.JavaScript.Ast;
 using ActiproSoftware.Text.Languages.JavaScript.Ast.Implementation;
 using ActiproSoftware.Text.Parsing;
 using ActiproSoftware.Text;
-using ActiproSoftware.Text.Parsing.LLParser;
 using ActiproSoftware.Text.Lexing;
 
 namespace Belveza.Forms.Wpf.IDE
@@ -128,22 +126,24 @@ namespace Belveza.Forms.Wpf.IDE
 
                     // Repeatedly replaces the leading variable with its initializer expression,
                     // keeping the rest of the chain, until a step does not ask for another
-                    // resolve.
+                    // resolve. When no declaration replaces the leading name, the expression
+                    // stays as it was.
                     while (loopResolve)
                     {
                         loopResolve = false;
                         string[] parts = string.IsNullOrEmpty(expression) ? tokenText.Split(new char[] { '.' }) : expression.Split(new char[] { '.' });
                         string varName = parts[0];
 
-                        resolveVariable(varName, ref expression, ref loopResolve);
-                        if (string.IsNullOrEmpty(expression))
+                        string replacement = null;
+                        resolveVariable(varName, ref replacement, ref loopResolve);
+                        if (!string.IsNullOrEmpty(replacement))
+                        {
+                            expression = replacement + "."
+                                + string.Join(".", parts, 1, parts.Length - 1);
+                        }
+                        else if (string.IsNullOrEmpty(expression))
                         {
                             expression = tokenText;
-                        }
-                        else
-                        {
-                            expression = expression + "."
-                                + string.Join(".", parts, 1, parts.Length - 1);
                         }
                     }
 
@@ -193,7 +193,7 @@ namespace Belveza.Forms.Wpf.IDE
             }
         }
 
-        private void ShowParameters(string methodName, ObjectInfo objInfo, int endOffset)
+        internal void ShowParameters(string methodName, ObjectInfo objInfo, int endOffset)
         {
             m_editor.Focus();
 
@@ -203,9 +203,10 @@ namespace Belveza.Forms.Wpf.IDE
             {
                 if (item.Name.CompareTo(methodName) == 0)
                 {
-                    // Every overload that matches the name gets the same fixed signature text, not
-                    // content built from the member.
-                    session.Items.Add(new SignatureItem(new HtmlContentProvider("<span style=\"color: blue;\">function</span> Foo(x)<br/><span style=\"color: green;\">Returns the value passed in.</span>")));
+                    // Each overload that matches the name shows its own signature: return type,
+                    // Name.method and the parameters' types and names.
+                    string parameters = string.Join(", ", item.Parameters.ConvertAll(p => p.ParameterType + " " + p.Name));
+                    session.Items.Add(new SignatureItem(new HtmlContentProvider(string.Format("<span style=\"color: blue;\">{0}</span> {1}.{2}({3})", item.ReturnType, objInfo.Name, item.Name, parameters))));
                 }
             }
             if (session.Items.Count > 0)
