@@ -1,7 +1,7 @@
 /*
  * Ties a script document to a file on disk. The constructor requires the file to exist, ScriptCode
- * reads the text on first access and caches it, and Save writes the cached text back to the
- * current FileName. Only another FileScriptDocument is ordered, by a case-insensitive comparison
+ * reads the text on first access and caches it, and Save writes the text back to the current
+ * FileName. Only another FileScriptDocument is ordered, by a case-insensitive comparison
  * of file names.
  */
 using System.IO;
@@ -70,12 +70,11 @@ namespace Belveza.Forms.Wpf.IDE
         {
             int result = -1;
 
-            // Other kinds of document give -1. The names are passed other first, so the order is
-            // reversed: this "b.cs" against other "A.cs" compares "A.cs" with "b.cs" and gives a
-            // negative result.
+            // Other kinds of document give -1; documents on disk order by file name ascending,
+            // ignoring case.
             if (other is FileScriptDocument)
             {
-                result = string.Compare(other.FileName, this.FileName, true);
+                result = string.Compare(this.FileName, other.FileName, true);
             }
 
             return result;
@@ -83,9 +82,10 @@ namespace Belveza.Forms.Wpf.IDE
 
         public void Save()
         {
-            // Writes the cached text over the file named by m_fileName, which is no longer the
-            // constructor's path if FileName has been reassigned.
-            System.IO.File.WriteAllText(m_fileName, m_scriptCode);
+            // Writes the text over the file named by m_fileName, which is no longer the
+            // constructor's path if FileName has been reassigned. Text never read is read first,
+            // so saving an unread document leaves the file as it was.
+            System.IO.File.WriteAllText(m_fileName, ScriptCode);
         }
     }
 

@@ -16,6 +16,12 @@ namespace Belveza.Forms.Wpf.IDE
         /// </summary>
         static Regex m_regexFunction = new Regex(@"(?<FunctionName>[^\(]+)\((?<Parameters>[^\)]+)?\)");
 
+        /// <summary>
+        /// The type at the end of a member's first column, such as "String" in "static String" or
+        /// "List&lt;T&gt;" in "static &lt;T&gt; List&lt;T&gt;".
+        /// </summary>
+        static Regex m_regexType = new Regex(@"[^\s<>]+(<.*>)?(\[\])*$");
+
         public JavaDocReader()
         {
         }
@@ -87,9 +93,9 @@ namespace Belveza.Forms.Wpf.IDE
                 objInfo.BaseClassName = baseClassName[0];
             }
 
-            // Parses the member summary tables of the Javadoc page. SelectNodes returns null when
-            // no table matches, and the loop then throws.
-            HtmlNodeCollection nodeCollection = html.DocumentNode.SelectNodes("//table[@class='overviewSummary']");
+            // Parses the member summary tables of the Javadoc page; a page with none gives a class
+            // with no members.
+            HtmlNodeCollection nodeCollection = html.DocumentNode.SelectNodes("//table[@class='overviewSummary']") ?? new HtmlNodeCollection(null);
 
             foreach (HtmlNode table in nodeCollection)
             {
@@ -161,9 +167,9 @@ namespace Belveza.Forms.Wpf.IDE
                             objMember.IsField = isField;
                             objMember.IsMethod = isMethod;
                             objMember.IsProperty = isProperty;
-                            // The return type is the raw first-column text, which can include
-                            // modifiers such as "static".
-                            objMember.ReturnType = firstNode.InnerText;
+                            // The return type is the type alone, without modifiers such as
+                            // "static".
+                            objMember.ReturnType = m_regexType.Match(cleanTags(firstNode.InnerText).Trim()).Value;
                             objInfo.Members.Add(objMember);
                         }
                     }

@@ -9,21 +9,23 @@ namespace Belveza.Forms.Wpf.IDE.Tests
     public class JavaDocReaderTests
     {
         /// <summary>
-        /// A reader whose only input path holds the test pages, with "th" a java.lang.Thread.
+        /// A reader whose only input path holds the test pages, each laid out from its class name,
+        /// with "th" a java.lang.Thread and "String" the class java.lang.String.
         /// </summary>
         private static JavaDocReader createReader()
         {
             string root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            foreach (string className in new string[] { "Thread", "String" })
+            foreach (string page in Directory.GetFiles(Path.Combine(System.AppContext.BaseDirectory, "Data")))
             {
-                string fileName = Path.Combine(root, "java\\lang\\" + className + ".html");
+                string fileName = Path.Combine(root, Path.GetFileNameWithoutExtension(page).Replace(".", "\\") + ".html");
                 Directory.CreateDirectory(Path.GetDirectoryName(fileName));
-                File.Copy(Path.Combine(System.AppContext.BaseDirectory, "Data", className + ".html"), fileName);
+                File.Copy(page, fileName);
             }
 
             JavaDocReader reader = new JavaDocReader();
             reader.InputPaths.Add(root);
             reader.ObjectTable["th"] = "java.lang.Thread";
+            reader.ObjectTable["String"] = "java.lang.String";
             return reader;
         }
 
@@ -50,6 +52,24 @@ namespace Belveza.Forms.Wpf.IDE.Tests
             Assert.Equal("java.lang.String", reader.ResolveExpression("th.getName().trim()").ClassName);
             Assert.Null(reader.ResolveExpression("th.getId()"));
             Assert.Null(reader.ResolveObject("nobody"));
+        }
+
+        [Fact]
+        public void StaticMemberResolvesToItsType()
+        {
+            JavaDocReader reader = createReader();
+
+            Assert.Equal("String", reader.ResolveClass("java.lang.String").Members[2].ReturnType);
+            Assert.Equal("java.lang.String", reader.ResolveExpression("String.valueOf(x)").ClassName);
+        }
+
+        [Fact]
+        public void PageWithoutMemberTablesHasNoMembers()
+        {
+            ObjectInfo serializable = createReader().ResolveClass("java.io.Serializable");
+
+            Assert.Equal("java.io.Serializable", serializable.ClassName);
+            Assert.Empty(serializable.Members);
         }
     }
 }

@@ -1,7 +1,9 @@
 /*
  * Tests of the script documents: one on disk (job 1) and one in memory (job 2).
  */
+using System.Collections.Generic;
 using System.IO;
+using Belveza.Forms.Wpf.IDE.Interfaces;
 using Xunit;
 
 namespace Belveza.Forms.Wpf.IDE.Tests
@@ -25,6 +27,35 @@ namespace Belveza.Forms.Wpf.IDE.Tests
 
             File.Delete(path);
             Assert.Throws<FileNotFoundException>(() => new FileScriptDocument(path));
+        }
+
+        [Fact]
+        public void FileScriptDocumentsOrderByNameIgnoringCase()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            List<IScriptDocument> documents = new List<IScriptDocument>();
+            foreach (string name in new string[] { "b.js", "A.js", "c.js" })
+            {
+                File.WriteAllText(Path.Combine(folder, name), name);
+                documents.Add(new FileScriptDocument(Path.Combine(folder, name)));
+            }
+
+            documents.Sort();
+
+            Assert.Equal(new string[] { "A.js", "b.js", "c.js" }, documents.ConvertAll(d => Path.GetFileName(d.FileName)));
+            Assert.Equal(-1, documents[2].CompareTo(new MemoryScriptDocument()));
+        }
+
+        [Fact]
+        public void SavingAnUnreadFileScriptDocumentKeepsItsText()
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, "var a = 1;");
+
+            new FileScriptDocument(path).Save();
+
+            Assert.Equal("var a = 1;", File.ReadAllText(path));
         }
 
         [Fact]
