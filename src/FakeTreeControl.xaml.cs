@@ -18,11 +18,12 @@ namespace Belveza.Forms.Wpf.IDE
         }
 
         /// <summary>
-        /// The tree is not cleared first, so if Loaded fires again after the control is removed
-        /// from the visual tree and added back, another two roots are appended.
+        /// The tree is cleared first, so if Loaded fires again after the control is removed from
+        /// the visual tree and added back, it still holds the two roots once.
         /// </summary>
         private void tv_Loaded(object sender, RoutedEventArgs e)
         {
+            tv.Items.Clear();
             TreeViewItem root1 = new TreeViewItem() { Header = "Root1" };
             // One variable serves every child; once an item is added, its parent's Items
             // collection holds it.

@@ -80,11 +80,8 @@ namespace Belveza.Forms.Wpf.IDE
                         newFile.Header = s.Substring(s.LastIndexOf("\\") + 1);
                         newFile.Tag = s;
                         newFile.FontWeight = FontWeights.Normal;
-                        // Files also get the placeholder and expand handler; expanding one makes
-                        // GetDirectories throw, which the catch below swallows, leaving it with no
-                        // children.
-                        newFile.Items.Add(dummyNode);
-                        newFile.Expanded += new RoutedEventHandler(folder_Expanded);
+                        // Files get neither the placeholder nor the expand handler, so they show
+                        // no expander.
                         item.Items.Add(newFile);
                     }
                 }
