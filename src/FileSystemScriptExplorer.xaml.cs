@@ -85,7 +85,13 @@ namespace Belveza.Forms.Wpf.IDE
                         item.Items.Add(newFile);
                     }
                 }
-                catch (Exception) { }
+                catch (Exception)
+                {
+                    // A folder that cannot be read gets its placeholder back, so a later expand
+                    // reads it again.
+                    item.Items.Clear();
+                    item.Items.Add(dummyNode);
+                }
             }
         }
 

@@ -136,6 +136,12 @@ namespace Belveza.Forms.Wpf.IDE
 
                         string replacement = null;
                         resolveVariable(varName, ref replacement, ref loopResolve);
+                        if (!string.IsNullOrEmpty(replacement) && replacement.Split(new char[] { '.' })[0] == varName)
+                        {
+                            // A declaration that starts from its own name, such as
+                            // "var a = a.b()", is replaced once and not followed again.
+                            loopResolve = false;
+                        }
                         if (!string.IsNullOrEmpty(replacement))
                         {
                             expression = replacement + "."

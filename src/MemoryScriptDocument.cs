@@ -1,7 +1,7 @@
 /*
  * Keeps a script document only in memory: the file name, script code and site are plain stored
- * values that are never read from or written to disk. CompareTo returns -1 for every argument,
- * including this same instance, and Save does nothing.
+ * values that are never read from or written to disk. CompareTo orders documents in memory by
+ * file name, ignoring case, after every other kind of document, and Save does nothing.
  */
 using Belveza.Forms.Wpf.IDE.Interfaces;
 
@@ -52,12 +52,18 @@ namespace Belveza.Forms.Wpf.IDE
         }
 
         /// <summary>
-        /// Returns -1 whatever the argument is, including null or a FileScriptDocument, so this
-        /// document always sorts before the one it is compared with.
+        /// Orders another document in memory by file name, ignoring case; null and every other
+        /// kind of document, such as a FileScriptDocument, sort before this one.
         /// </summary>
         public int CompareTo(IScriptDocument other)
         {
-            return -1;
+            int result = 1;
+            if (other is MemoryScriptDocument)
+            {
+                result = string.Compare(this.FileName, other.FileName, true);
+            }
+
+            return result;
         }
 
         /// <summary>
