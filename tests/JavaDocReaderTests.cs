@@ -1,5 +1,5 @@
 /*
- * Tests of the Javadoc reader (job 3) on small class pages laid out where ResolveClass looks.
+ * Tests of the Javadoc reader on small class pages laid out where ResolveClass looks.
  */
 using System.IO;
 using Xunit;

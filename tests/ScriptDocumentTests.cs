@@ -1,5 +1,5 @@
 /*
- * Tests of the script documents: one on disk (job 1) and one in memory (job 2).
+ * Tests of the script documents: one on disk and one in memory.
  */
 using System.Collections.Generic;
 using System.IO;
