@@ -17,7 +17,7 @@ namespace Belveza.Forms.Wpf.IDE
         private CodeEditorControl m_editor = null;
         private bool m_isCaseSensitive = false;
         private bool m_useAcronyms = true;
-        private bool m_useShorthandCheckBox = true;
+        private bool m_useShorthand = true;
         private bool m_highlightMatches = true;
         private bool m_requiresExact = false;
 
@@ -233,15 +233,15 @@ namespace Belveza.Forms.Wpf.IDE
             session.MatchOptions = CompletionMatchOptions.None;
             if (!m_isCaseSensitive) session.MatchOptions |= CompletionMatchOptions.IsCaseInsensitive;
             if (m_useAcronyms) session.MatchOptions |= CompletionMatchOptions.UseAcronyms;
-            if (m_useShorthandCheckBox) session.MatchOptions |= CompletionMatchOptions.UseShorthand;
+            if (m_useShorthand) session.MatchOptions |= CompletionMatchOptions.UseShorthand;
             if (m_requiresExact) session.MatchOptions |= CompletionMatchOptions.RequiresExact;
 
             foreach (ObjectMemberInfo item in objInfo.Members)
             {
                 string imageName = null;
-                if (item.IsField) imageName = ("Field");
-                else if (item.IsMethod) imageName = ("Method");
-                else if (item.IsProperty) imageName = ("Property");
+                if (item.IsField) imageName = "Field";
+                else if (item.IsMethod) imageName = "Method";
+                else if (item.IsProperty) imageName = "Property";
                 // imageName must form a CommonImage enum name such as "Method" plus the modifiers
                 // text; a member with no kind or an unknown combination makes Enum.Parse throw.
                 imageName += item.Modifiers;
@@ -253,7 +253,7 @@ namespace Belveza.Forms.Wpf.IDE
                 }
                 HtmlContentProvider descriptionProvider = new HtmlContentProvider(headerText);
 
-                CommonImageSourceProvider imageProv = new CommonImageSourceProvider((CommonImage)(Enum.Parse(typeof(CommonImage), imageName)));
+                CommonImageSourceProvider imageProv = new CommonImageSourceProvider((CommonImage)Enum.Parse(typeof(CommonImage), imageName));
 
                 session.Items.Add(new CompletionItem(item.Name, imageProv, descriptionProvider));
             }
