@@ -218,7 +218,6 @@ namespace Belveza.Forms.Wpf.IDE
         public override ObjectInfo ResolveExpression(string expression)
         {
             string[] strParts = expression.Split(new char[] { '.' });
-            ObjectInfo objInfo = null;
             ObjectInfo objInfoNext = null;
             for (int i = 0; i < strParts.Length; i++)
             {
@@ -268,9 +267,7 @@ namespace Belveza.Forms.Wpf.IDE
                 }
             }
 
-            objInfo = objInfoNext;
-
-            return objInfo;
+            return objInfoNext;
         }
     }
 }
